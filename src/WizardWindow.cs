@@ -512,8 +512,11 @@ namespace XwaInstallerLib
         }
         folderTextBox.Text = openFolderDialog.FileName;
         destinationFolderPage.CanSelectNextPage = true;
-        // Choosing a destination prefills the TIE Fighter folder from the settings stored for it.
+        // Choosing a destination prefills the validated earlier-game folders from the settings
+        // stored for it.
+        SetDefaulXWingFolder();
         SetDefaulTieFighterFolder();
+        SetDefaulXWingVsTieFighterFolder();
       }
     }
 
