@@ -92,9 +92,12 @@ namespace XwaInstallerLib
         return GetDestinationFolder(key?.GetValue("InstallPath") as string);
     }
 
+    /// <summary>
+    /// IsXWAExeVersion202 holds the IsXWADirectory check too.
+    /// </summary>
     private static string GetDestinationFolder(string path)
     {
-      return IsXWADirectory(path) && IsXWAExeVersion202(path) ? path : null;
+      return IsXWAExeVersion202(path) ? path : null;
     }
 
     private static bool DoesFileExist(string path, string fileName)
