@@ -111,12 +111,9 @@ namespace XwaInstallerLib
     /// </summary>
     private static string ReadSetting(string xwaDirectory, string key)
     {
-      if (String.IsNullOrEmpty(xwaDirectory))
+      if (!DoesFileExist(xwaDirectory, SettingsFileName))
         return null;
-      string filePath = Path.Combine(xwaDirectory, SettingsFileName);
-      if (!File.Exists(filePath))
-        return null;
-      foreach (string line in File.ReadAllLines(filePath))
+      foreach (string line in File.ReadAllLines(Path.Combine(xwaDirectory, SettingsFileName)))
       {
         int index = line.IndexOf('=');
         if (index != -1 && String.Equals(line.Substring(0, index).Trim(), key, StringComparison.OrdinalIgnoreCase))
