@@ -249,7 +249,7 @@ namespace XwaInstallerLib
       if (!String.IsNullOrEmpty(xwingFolderTextBox.Text))
         return;
       string destinationFolder = folderTextBox.Text;
-      if (String.IsNullOrEmpty((destinationFolder)))
+      if (String.IsNullOrEmpty(destinationFolder))
         return;
       string xwingDirectoryPath = XwaSettings.ReadXWingDirectorySetting(destinationFolder);
       if (String.IsNullOrEmpty(xwingDirectoryPath))
@@ -267,7 +267,7 @@ namespace XwaInstallerLib
       if (!String.IsNullOrEmpty(tieFighterFolderTextBox.Text))
         return;
       string destinationFolder = folderTextBox.Text;
-      if (String.IsNullOrEmpty((destinationFolder)))
+      if (String.IsNullOrEmpty(destinationFolder))
         return;
       string tiefighterDirectoryPath = XwaSettings.ReadTieFighterDirectorySetting(destinationFolder);
       if (String.IsNullOrEmpty(tiefighterDirectoryPath))
@@ -285,7 +285,7 @@ namespace XwaInstallerLib
       if (!String.IsNullOrEmpty(xwingVsTieFighterFolderTextBox.Text))
         return;
       string destinationFolder = folderTextBox.Text;
-      if (String.IsNullOrEmpty((destinationFolder)))
+      if (String.IsNullOrEmpty(destinationFolder))
         return;
       string xwingvstiefighterDirectoryPath = XwaSettings.ReadXWingVsTieFighterDirectorySetting(destinationFolder);
       if (String.IsNullOrEmpty(xwingvstiefighterDirectoryPath))
@@ -300,13 +300,12 @@ namespace XwaInstallerLib
     {
       if (File.Exists(ModernWizardImageFilePath))
       {
-        // modernwizardimage2
         var modernWizardImage2 = Resources["modernwizardimage2"] as ImageBrush;
         BitmapImage bitmapImage = new BitmapImage(new Uri(ModernWizardImageFilePath, UriKind.Relative));
         modernWizardImage2.ImageSource = bitmapImage;
         // The brush is frozen after it is configured; a frozen brush can no longer be modified.
         modernWizardImage2.ImageSource.Freeze();
-        modernWizardImage2.Viewport = new System.Windows.Rect(0, 0, bitmapImage.PixelWidth, bitmapImage.PixelHeight);
+        modernWizardImage2.Viewport = new Rect(0, 0, bitmapImage.PixelWidth, bitmapImage.PixelHeight);
         modernWizardImage2.Freeze();
       }
 
@@ -579,7 +578,7 @@ namespace XwaInstallerLib
 
     private void RichTextBox_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
     {
-      if ((bool)e.NewValue == true)
+      if ((bool)e.NewValue)
       {
         var richTextBox = (RichTextBox)sender;
         richTextBox.Focus();
@@ -593,7 +592,7 @@ namespace XwaInstallerLib
     private void RichTextBox_RequestNavigate(object sender, RequestNavigateEventArgs e)
     {
       // The link is opened through the shell with the program the system associates with it.
-      System.Diagnostics.Process.Start(e.Uri.ToString());
+      Process.Start(e.Uri.ToString());
     }
 
     #endregion
