@@ -48,9 +48,9 @@ namespace XwaInstallerLib
         SetPackageProperties();
         SetPackageBinding();
         SetDefaultDestinationFolder();
-        SetDefaulXWingFolder();
-        SetDefaulTieFighterFolder();
-        SetDefaulXWingVsTieFighterFolder();
+        SetDefaultXWingFolder();
+        SetDefaultTieFighterFolder();
+        SetDefaultXWingVsTieFighterFolder();
         LoadModernWizardImageResource();
         LoadLicense();
         LoadReadme();
@@ -242,7 +242,7 @@ namespace XwaInstallerLib
     /// destination folder is known, and the path stored for it passes the same check as the Browse
     /// button.
     /// </summary>
-    private void SetDefaulXWingFolder()
+    private void SetDefaultXWingFolder()
     {
       if (!ValidateXWingDirectory)
         return;
@@ -260,7 +260,7 @@ namespace XwaInstallerLib
       xwingFolderPage.CanSelectNextPage = true;
     }
 
-    private void SetDefaulTieFighterFolder()
+    private void SetDefaultTieFighterFolder()
     {
       if (!ValidateTieFighterDirectory)
         return;
@@ -278,7 +278,7 @@ namespace XwaInstallerLib
       tieFighterFolderPage.CanSelectNextPage = true;
     }
 
-    private void SetDefaulXWingVsTieFighterFolder()
+    private void SetDefaultXWingVsTieFighterFolder()
     {
       if (!ValidateXWingVsTieFighterDirectory)
         return;
@@ -513,9 +513,9 @@ namespace XwaInstallerLib
         destinationFolderPage.CanSelectNextPage = true;
         // Choosing a destination prefills the validated earlier-game folders from the settings
         // stored for it.
-        SetDefaulXWingFolder();
-        SetDefaulTieFighterFolder();
-        SetDefaulXWingVsTieFighterFolder();
+        SetDefaultXWingFolder();
+        SetDefaultTieFighterFolder();
+        SetDefaultXWingVsTieFighterFolder();
       }
     }
 
