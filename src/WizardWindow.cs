@@ -269,12 +269,12 @@ namespace XwaInstallerLib
       string destinationFolder = folderTextBox.Text;
       if (String.IsNullOrEmpty(destinationFolder))
         return;
-      string tiefighterDirectoryPath = XwaSettings.ReadTieFighterDirectorySetting(destinationFolder);
-      if (String.IsNullOrEmpty(tiefighterDirectoryPath))
+      string tieFighterDirectoryPath = XwaSettings.ReadTieFighterDirectorySetting(destinationFolder);
+      if (String.IsNullOrEmpty(tieFighterDirectoryPath))
         return;
-      if (!XwaSettings.IsTieFighterDirectory(tiefighterDirectoryPath))
+      if (!XwaSettings.IsTieFighterDirectory(tieFighterDirectoryPath))
         return;
-      tieFighterFolderTextBox.Text = tiefighterDirectoryPath;
+      tieFighterFolderTextBox.Text = tieFighterDirectoryPath;
       tieFighterFolderPage.CanSelectNextPage = true;
     }
 
@@ -287,12 +287,12 @@ namespace XwaInstallerLib
       string destinationFolder = folderTextBox.Text;
       if (String.IsNullOrEmpty(destinationFolder))
         return;
-      string xwingvstiefighterDirectoryPath = XwaSettings.ReadXWingVsTieFighterDirectorySetting(destinationFolder);
-      if (String.IsNullOrEmpty(xwingvstiefighterDirectoryPath))
+      string xwingVsTieFighterDirectoryPath = XwaSettings.ReadXWingVsTieFighterDirectorySetting(destinationFolder);
+      if (String.IsNullOrEmpty(xwingVsTieFighterDirectoryPath))
         return;
-      if (!XwaSettings.IsXWingVsTieFighterDirectory(xwingvstiefighterDirectoryPath))
+      if (!XwaSettings.IsXWingVsTieFighterDirectory(xwingVsTieFighterDirectoryPath))
         return;
-      xwingVsTieFighterFolderTextBox.Text = xwingvstiefighterDirectoryPath;
+      xwingVsTieFighterFolderTextBox.Text = xwingVsTieFighterDirectoryPath;
       xwingVsTieFighterFolderPage.CanSelectNextPage = true;
     }
 
@@ -321,12 +321,12 @@ namespace XwaInstallerLib
           // image at full size instead of collapsing to nothing.
           headerCanvas.Width = source.Width;
           headerCanvas.Height = source.Height;
-          var bitmap = headerCanvas.Background as ImageBrush;
-          if (bitmap != null)
+          var imageBrush = headerCanvas.Background as ImageBrush;
+          if (imageBrush != null)
           {
-            bitmap.ImageSource = source;
-            bitmap.ImageSource.Freeze();
-            bitmap.Freeze();
+            imageBrush.ImageSource = source;
+            imageBrush.ImageSource.Freeze();
+            imageBrush.Freeze();
           }
         }
       }
@@ -339,12 +339,12 @@ namespace XwaInstallerLib
           var source = new BitmapImage(new Uri(ModernWizardImageFilePath, UriKind.Relative));
           wizardCanvas.Width = source.Width;
           wizardCanvas.Height = source.Height;
-          var bitmap = wizardCanvas.Background as ImageBrush;
-          if (bitmap != null)
+          var imageBrush = wizardCanvas.Background as ImageBrush;
+          if (imageBrush != null)
           {
-            bitmap.ImageSource = source;
-            bitmap.ImageSource.Freeze();
-            bitmap.Freeze();
+            imageBrush.ImageSource = source;
+            imageBrush.ImageSource.Freeze();
+            imageBrush.Freeze();
           }
         }
       }
